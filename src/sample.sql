@@ -1,0 +1,24 @@
+-- Sample data for trying the screen: user DEMO (live block LB-DEMO) with the screen's rights,
+-- voucher V2026-0001 with two lines, currencies, accounts, units and payment codes.
+INSERT INTO ZZLIVEBLOCK VALUES ('LB-DEMO', 'DEMO', 'EN');
+INSERT INTO ZZDOCSRIGHT VALUES ('UID02204B', 'DEMO', 'ACCESS'), ('UID02204B', 'DEMO', 'ADDNEW'), ('UID02204B', 'DEMO', 'UPDATE'),
+  ('UID02204B', 'DEMO', 'DELETE'), ('UID02204B', 'DEMO', 'SECURITY_CODE');
+INSERT INTO ZZDEFAULT VALUES ('UID02204B', 'ACC_CODE', '1110');
+INSERT INTO ZZSETTING VALUES ('ZZOrderByAsc', 'YES'), ('ZZLOOKUP_ANY_COLUMN', 'YES');
+INSERT INTO ZZSTATUSCHK VALUES ('ODTP_CODE_DT', 'CLOSED', 'ADDNEW', 'StatusClosed'), ('ODTP_CODE_DT', 'CLOSED', 'UPDATE', 'StatusClosed'),
+  ('ODTP_CODE_DT', 'CLOSED', 'DELETE', 'StatusClosed');
+INSERT INTO ZZCAPTION VALUES ('UID02204B', 'lbl_VO_NO', 'Voucher'), ('UID02204B', 'lbl_CCY_CODE', 'Currency'),
+  ('UID02204B', 'lbl_XCHG_RATE', 'Rate'), ('UID02204B', 'lbl_ACC_CODE', 'Account'), ('UID02204B', 'lbl_ACC_NAME01', 'Account name'),
+  ('UID02204B', 'lbl_SIGN_CODE', 'Debit/Credit'), ('UID02204B', 'lbl_VO_CCY_AMT', 'Amount'), ('UID02204B', 'lbl_VO_DET_AMT', 'Local amount'),
+  ('UID02204B', 'lbl_DR_DET_AMT', 'Debit total'), ('UID02204B', 'lbl_CR_DET_AMT', 'Credit total'), ('UID02204B', 'lbl_DIFF_DET_AMT', 'Difference'),
+  ('UID02204B', 'lbl_ZZLOOKUP_ANY_COLUMN', 'Any column');
+INSERT INTO ZZHDKEY VALUES ('VORDTLM', 'V2026-0001', 2);
+INSERT INTO VORHDTM VALUES ('V2026-0001', 'C01', 'GJ', 'OPEN', '2026-12-01', 'USD', 1300);
+INSERT INTO CCYRTBM VALUES ('KRW', 1), ('USD', 1300), ('EUR', 1450);
+INSERT INTO ACCDTBM VALUES ('1110', 'Cash', 'D'), ('2110', 'Accounts payable', 'C'), ('5110', 'Travel expenses', 'D');
+INSERT INTO UOMTBLM VALUES ('EA'), ('BOX');
+INSERT INTO PMTCDTM VALUES ('CASH'), ('BANK');
+INSERT INTO VORDTLM (VO_DT, VO_NO, SERIAL_NO, CCY_CODE, XCHG_RATE, ACC_CODE, SIGN_CODE, VO_DOC_NAME01,
+  VO_DR_DET_AMT, VO_DR_CCY_AMT, VO_CR_DET_AMT, VO_CR_CCY_AMT, ZADD_DATE, ZADD_USER)
+  VALUES ('V2026-0001-001', 'V2026-0001', 1, 'USD', 1300, '5110', 'D', 'Taxi', 130000, 100, 0, 0, '2026-12-01 09:00:00', 'DEMO'),
+  ('V2026-0001-002', 'V2026-0001', 2, 'USD', 1300, '1110', 'C', 'Taxi', 0, 0, 130000, 100, '2026-12-01 09:00:00', 'DEMO');
