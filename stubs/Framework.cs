@@ -2,8 +2,6 @@
 // the framework's own tables (stubs/framework.sql) on SQLite. It is not the framework itself.
 using System;
 using System.Collections.Generic;
-using System.Configuration;
-using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -88,12 +86,12 @@ namespace Ixlelin.Framework
 
         public static void Debug(string file, object message)
         {
-            if (IXLELIN_DEBUG_LOG) Trace.WriteLine(file + ": " + message);
+            if (IXLELIN_DEBUG_LOG) Console.Error.WriteLine(file + ": " + message);
         }
 
         public static void Error(string file, object message)
         {
-            Trace.TraceError(file + ": " + message);
+            Console.Error.WriteLine(file + ": " + message);
         }
     }
 
@@ -247,10 +245,10 @@ namespace Ixlelin.Framework.Util
             return HttpContext.Current == null ? "" : HttpContext.Current.Request[name] ?? "";
         }
 
-        /// <summary>The database name from the appSetting DbName, else IXLELIN.</summary>
+        /// <summary>The database name from the setting DbName, else IXLELIN.</summary>
         public static string DbName()
         {
-            return ConfigurationManager.AppSettings["DbName"] ?? "IXLELIN";
+            return Sys.DbFiles.Setting("DbName") ?? "IXLELIN";
         }
     }
 }

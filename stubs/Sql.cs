@@ -5,21 +5,27 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Globalization;
 using System.Linq;
+using System.Web.Hosting;
 
 namespace Ixlelin.Framework.Sys
 {
-    /// <summary>Settings: which SQLite file a database name stands for.</summary>
+    /// <summary>Settings: the database name, and which SQLite file a database name stands for.</summary>
     public static class DbFiles
     {
         /// <summary>
-        /// The environment variable IXLELIN_DB_&lt;name&gt;, else the appSetting "Db.&lt;name&gt;",
-        /// else &lt;name&gt;.db.
+        /// The environment variable IXLELIN_&lt;name&gt; (a '.' as '_'), else, inside ASP.NET, the
+        /// appSetting &lt;name&gt;; null when neither is set.
         /// </summary>
+        public static string Setting(string name)
+        {
+            return Environment.GetEnvironmentVariable("IXLELIN_" + name.Replace('.', '_'))
+                ?? (HostingEnvironment.IsHosted ? ConfigurationManager.AppSettings[name] : null);
+        }
+
+        /// <summary>The setting Db.&lt;name&gt;, else &lt;name&gt;.db.</summary>
         public static string PathOf(string dbName)
         {
-            return Environment.GetEnvironmentVariable("IXLELIN_DB_" + dbName)
-                ?? ConfigurationManager.AppSettings["Db." + dbName]
-                ?? dbName + ".db";
+            return Setting("Db." + dbName) ?? dbName + ".db";
         }
     }
 }

@@ -14,7 +14,7 @@ namespace UID02204B.Tests
     /// <summary>
     /// A database of its own, built from the shipped schema and sample data (user DEMO with the
     /// screen's rights, voucher V2026-0001 with two lines), named to the program by the setting
-    /// IXLELIN_DB_IXLELIN.
+    /// IXLELIN_Db_IXLELIN.
     /// </summary>
     public sealed class TestDb : IDisposable
     {
@@ -23,7 +23,7 @@ namespace UID02204B.Tests
 
         public TestDb()
         {
-            Environment.SetEnvironmentVariable("IXLELIN_DB_IXLELIN", _Path);
+            Environment.SetEnvironmentVariable("IXLELIN_Db_IXLELIN", _Path);
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             Exec(string.Concat(new[] { "framework.sql", "schema.sql", "sample.sql" }.Select(f => File.ReadAllText(Path.Combine(dir, f)))));
         }
