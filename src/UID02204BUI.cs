@@ -124,9 +124,9 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "VO_DT";
 
                     _UID02204BV.ZZPanels["UID02204B", "lookup"] = _UID02204BV.ZZLookup;
-                    // Stores the lookup text under "column" too, so ACTIVETAB restores the web
-                    // option as that text and not as an empty string.
-                    _UID02204BV.ZZPanels["UID02204B", "column"] = _UID02204BV.ZZLookup;
+                    // Stores the option itself (empty), as the other branch does, so ACTIVETAB
+                    // restores the web option and not the lookup text.
+                    _UID02204BV.ZZPanels["UID02204B", "column"] = _UID02204BV.ZZWebOption;
                 }
             }
             else if (cDefined_Code == "PICKUP")

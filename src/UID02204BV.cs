@@ -1021,9 +1021,9 @@ namespace Ixlelin.UserPanel
 			  	// or a text box by default.
 			  	if (_ZZCDFCTXS.getValue("CDF_TP_CODE") =="D") {
 					_Wx = new WebDateBox();
-			  	} else if (_ZZCDFCTXS.getValue("CDF_CODE")=="L") {
+			  	} else if (_ZZCDFCTXS.getValue("CDF_TP_CODE")=="L") {
 					_Wx = new WebCheckBox();
-			  	} else if (_ZZCDFCTXS.getValue("CDF_CODE")=="N") {
+			  	} else if (_ZZCDFCTXS.getValue("CDF_TP_CODE")=="N") {
 					_Wx = new WebFloatBox();
 			  	} else {
 					_Wx = new WebTextBox();

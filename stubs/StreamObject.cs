@@ -2,6 +2,7 @@
 // entities, criteria and queries on a SQLite database. It is not the framework itself.
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -48,7 +49,7 @@ namespace Dot.StreamObject
                 if (value && _Conn == null)
                 {
                     _Conn = Connect();
-                    _Tx = _Conn.BeginTransaction();
+                    _Tx = _Conn.BeginTransaction(IsolationLevel.ReadCommitted);
                 }
             }
         }
@@ -57,14 +58,14 @@ namespace Dot.StreamObject
         {
             if (_Tx == null) return;
             _Tx.Commit();
-            _Tx = _Conn.BeginTransaction();
+            _Tx = _Conn.BeginTransaction(IsolationLevel.ReadCommitted);
         }
 
         public void RollBack()
         {
             if (_Tx == null) return;
             _Tx.Rollback();
-            _Tx = _Conn.BeginTransaction();
+            _Tx = _Conn.BeginTransaction(IsolationLevel.ReadCommitted);
         }
 
         /// <summary>Ends the context; what was not committed is rolled back.</summary>
@@ -79,7 +80,7 @@ namespace Dot.StreamObject
 
         private SqliteConnection Connect()
         {
-            SqliteConnection conn = new SqliteConnection("Data Source=" + _Path + ";Version=3;");
+            SqliteConnection conn = new SqliteConnection("Data Source=" + _Path + ";Version=3;Journal Mode=WAL;");
             conn.Open();
             return conn;
         }
