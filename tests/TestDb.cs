@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Web;
 using Dot.StreamObject;
 using Ixlelin.Framework;
@@ -58,6 +59,25 @@ namespace UID02204B.Tests
             HttpContext.Current = context;
             new UID02204BUI().ProcessRequest(context);
             return output.ToString();
+        }
+
+        /// <summary>The value of a field the page renders.</summary>
+        public static string Field(string page, string name)
+        {
+            Match match = Regex.Match(page, "name=\"" + Regex.Escape(name) + "\"[^>]*? value=\"([^\"]*)\"");
+            return match.Success ? HttpUtility.HtmlDecode(match.Groups[1].Value) : null;
+        }
+
+        /// <summary>The lines in the page's line list, the marked one with a '*'.</summary>
+        public static string[] Listed(string page)
+        {
+            return Regex.Matches(page, "<tr( class=\"pointer\")?><td>.*?</td><td>[^<]*</td><td>([^<]*)</td>")
+                .Cast<Match>().Select(m => m.Groups[2].Value + (m.Groups[1].Success ? "*" : "")).ToArray();
+        }
+
+        public static string[] Messages(string page)
+        {
+            return Regex.Matches(page, "<li class=\"message\">([^<]*)</li>").Cast<Match>().Select(m => m.Groups[1].Value.Trim()).ToArray();
         }
 
         public void Dispose()
