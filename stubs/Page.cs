@@ -470,7 +470,7 @@ namespace Ixlelin.Framework.UI
             if (c is WebMemoBox) return "<textarea" + attrs + (editable ? "" : " readonly") + ">" + H(c.Text) + "</textarea>";
             if (c is WebCheckBox)
             {
-                return "<input type=\"checkbox\" value=\"Y\"" + attrs + (new VContexts(new Dictionary<string, object> { { "v", c.Text } }).getBoolean("v") ? " checked" : "")
+                return "<input type=\"checkbox\" value=\"Y\"" + attrs + (c.Text == "Y" ? " checked" : "")
                     + (editable ? "" : " onclick=\"return false\"") + "/>";
             }
             string type = "text", text = c.Text;

@@ -133,11 +133,14 @@ namespace Dot.StreamObject
         /// <summary>The rows of a query, each as column name to value.</summary>
         public List<Dictionary<string, object>> Query(string sql, params object[] args)
         {
+            return Rows(sql, args.Select((a, i) => new KeyValuePair<string, object>("@" + i, a)));
+        }
+
+        private List<Dictionary<string, object>> Rows(string sql, IEnumerable<KeyValuePair<string, object>> args)
+        {
             string[] names;
-            List<object[]> rows = Query(sql, args.Select((a, i) => new KeyValuePair<string, object>("@" + i, a)), out names);
-            return rows.Select(r => names.Select((n, i) => new { n, v = r[i] })
-                .GroupBy(x => x.n, StringComparer.OrdinalIgnoreCase)
-                .ToDictionary(g => g.Key, g => g.First().v, StringComparer.OrdinalIgnoreCase)).ToList();
+            return Query(sql, args, out names).Select(r => names.Select((n, i) => new { n, v = r[i] })
+                .ToDictionary(x => x.n, x => x.v, StringComparer.OrdinalIgnoreCase)).ToList();
         }
 
         public int Execute(string sql, params object[] args)
@@ -177,14 +180,10 @@ namespace Dot.StreamObject
             string table = TableOf(criteria.EntityType);
             List<PropertyInfo> props = Mapped(criteria.EntityType, Columns(table));
             List<KeyValuePair<string, object>> args = new List<KeyValuePair<string, object>>();
-            string sql = "SELECT * FROM " + Sql.Ident(table) + criteria.Clauses(args, "@c");
-            string[] names;
-            List<object[]> rows = Query(sql, args, out names);
-            return rows.Select(r =>
+            return Rows("SELECT * FROM " + Sql.Ident(table) + criteria.Clauses(args, "@c"), args).Select(row =>
             {
                 EntityObject entity = (EntityObject)Activator.CreateInstance(criteria.EntityType);
-                Fill(entity, props, names.Select((n, i) => new { n, v = r[i] })
-                    .ToDictionary(x => x.n, x => x.v, StringComparer.OrdinalIgnoreCase));
+                Fill(entity, props, row);
                 return entity;
             }).ToList();
         }
