@@ -117,8 +117,9 @@ namespace UID02204B.Tests
                 Assert.Equal("Verified", first.DATA_STATUS_CODE);
                 Assert.Equal("Travel expenses", first.ACC_NAME01);
                 Assert.Equal(100m, first.VO_CCY_AMT);
-                Assert.Equal("V2026-0001-002", retrieve("NEXT", "V2026-0001-001").VO_DT);
-                Assert.Equal(130000m, retrieve("NEXT", "V2026-0001-001").VO_DET_AMT);
+                UID02204BE next = retrieve("NEXT", "V2026-0001-001");
+                Assert.Equal("V2026-0001-002", next.VO_DT);
+                Assert.Equal(130000m, next.VO_DET_AMT);
                 Assert.Equal("V2026-0001-003", retrieve("LAST", "").VO_DT);
                 Assert.Equal("V2026-0001-002", retrieve("PREV", "V2026-0001-003").VO_DT);
 
