@@ -94,7 +94,7 @@ namespace Dot.StreamObject
                 {
                     cmd.CommandText = sql;
                     cmd.Transaction = _Tx;
-                    foreach (KeyValuePair<string, object> arg in args ?? new KeyValuePair<string, object>[0])
+                    foreach (KeyValuePair<string, object> arg in args)
                     {
                         cmd.Parameters.AddWithValue(arg.Key, Sql.ToDb(arg.Value));
                     }
@@ -133,7 +133,7 @@ namespace Dot.StreamObject
         /// <summary>The rows of a query, each as column name to value.</summary>
         public List<Dictionary<string, object>> Query(string sql, params object[] args)
         {
-            return Rows(sql, args.Select((a, i) => new KeyValuePair<string, object>("@" + i, a)));
+            return Rows(sql, Positional(args));
         }
 
         private List<Dictionary<string, object>> Rows(string sql, IEnumerable<KeyValuePair<string, object>> args)
@@ -143,9 +143,15 @@ namespace Dot.StreamObject
                 .ToDictionary(x => x.n, x => x.v, StringComparer.OrdinalIgnoreCase)).ToList();
         }
 
+        /// <summary>Values as the parameters @0, @1, ...</summary>
+        private static IEnumerable<KeyValuePair<string, object>> Positional(object[] args)
+        {
+            return args.Select((a, i) => new KeyValuePair<string, object>("@" + i, a));
+        }
+
         public int Execute(string sql, params object[] args)
         {
-            return Run(sql, args.Select((a, i) => new KeyValuePair<string, object>("@" + i, a)), cmd => cmd.ExecuteNonQuery());
+            return Run(sql, Positional(args), cmd => cmd.ExecuteNonQuery());
         }
 
         /// <summary>The table's columns, with whether each is in its primary key.</summary>
