@@ -323,9 +323,8 @@ namespace Ixlelin.Framework.Business
             ACCESS_AUTH = Profile();
         }
 
-        public void AccessCondition(Condition condition)
+        private static void Restrict(Condition condition, VContexts profile)
         {
-            VContexts profile = Profile();
             for (int i = 1; i <= 6; i++)
             {
                 string code = profile.getValue("SECURITY_CODE" + i);
@@ -333,9 +332,13 @@ namespace Ixlelin.Framework.Business
             }
         }
 
-        public void UpdateCondition(Condition condition) { AccessCondition(condition); }
+        /// <summary>Restricts to the rows that TABLE_NAME's profile allows.</summary>
+        public void AccessCondition(Condition condition) { Restrict(condition, Profile()); }
 
-        public void DeleteCondition(Condition condition) { AccessCondition(condition); }
+        /// <summary>Update and delete keep to the profile that DataAccessRight loaded.</summary>
+        public void UpdateCondition(Condition condition) { Restrict(condition, ACCESS_AUTH); }
+
+        public void DeleteCondition(Condition condition) { Restrict(condition, ACCESS_AUTH); }
     }
 
     public class ZZSetting : BLogic

@@ -166,7 +166,7 @@ namespace UID02204B.Tests
         }
 
         [Fact]
-        public void Row_security_stamps_new_lines_with_the_users_profile_and_hides_other_lines()
+        public void Row_security_stamps_new_lines_with_the_users_profile_and_hides_and_guards_other_lines()
         {
             using (TestDb db = new TestDb())
             {
@@ -177,6 +177,18 @@ namespace UID02204B.Tests
                 module.Trans.Commit();
                 Assert.Equal("SEOUL,30", db.Value("SELECT ZSECURITY_CODE1 || ',' || ZSECURITY_RIGHT FROM VORDTLM WHERE VO_DT = 'V2026-0001-003'"));
                 Assert.Equal("V2026-0001-003", db.Module().Retrieves(new XEventArgs { UDEF_CODE = "FIRST" }, new UID02204BE { VO_NO = TestDb.Voucher }).VO_DT);
+
+                UID02204BE other = Line("D", 1);
+                other.VO_DT = "V2026-0001-001";
+                other.VO_DOC_NAME01 = "CHANGED";
+                module = db.Module();
+                Assert.Equal(new[] { "VO_DT:DataNotFd" }, Codes(module.Update(other)));
+                UID02204BE own = Line("D", 1);
+                own.VO_DT = "V2026-0001-003";
+                own.VO_DOC_NAME01 = "CHANGED";
+                Assert.Empty(module.Update(own).Exceptions);
+                module.Trans.Commit();
+                Assert.Equal("Taxi,CHANGED", db.Value("SELECT VO_DOC_NAME01 || ',' || (SELECT VO_DOC_NAME01 FROM VORDTLM WHERE VO_DT = 'V2026-0001-003') FROM VORDTLM WHERE VO_DT = 'V2026-0001-001'"));
             }
         }
     }
