@@ -41,15 +41,11 @@ namespace Ixlelin.Framework.SQL
             return string.Join(".", name.Split('.').Select(p => "\"" + p.Replace("\"", "\"\"") + "\""));
         }
 
+        /// <summary>A parameter's value: an unset date as NULL, dates and decimals as their Text.</summary>
         public static object ToDb(object value)
         {
-            if (value is DateTime)
-            {
-                DateTime date = (DateTime)value;
-                return date == DateTime.MinValue ? (object)DBNull.Value : date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
-            }
-            if (value is decimal) return ((decimal)value).ToString(CultureInfo.InvariantCulture);
-            return value ?? DBNull.Value;
+            if (value is DateTime && (DateTime)value == DateTime.MinValue) return DBNull.Value;
+            return value is DateTime || value is decimal ? Text(value) : value ?? DBNull.Value;
         }
 
         public static object FromDb(object value, Type type)
