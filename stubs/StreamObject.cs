@@ -205,10 +205,10 @@ namespace Dot.StreamObject
             return RetrieveEntitys(criteria).FirstOrDefault();
         }
 
-        private string KeyWhere(EntityObject entity, Dictionary<string, bool> columns, List<object> args)
+        private static string KeyWhere(EntityObject entity, List<PropertyInfo> props, Dictionary<string, bool> columns, List<object> args)
         {
             List<string> terms = new List<string>();
-            foreach (PropertyInfo prop in Mapped(entity.GetType(), columns).Where(p => columns[p.Name]))
+            foreach (PropertyInfo prop in props.Where(p => columns[p.Name]))
             {
                 terms.Add(Sql.Ident(prop.Name) + " = @" + args.Count);
                 args.Add(prop.GetValue(entity));
@@ -221,10 +221,11 @@ namespace Dot.StreamObject
         {
             string table = TableOf(entity.GetType());
             Dictionary<string, bool> columns = Columns(table);
+            List<PropertyInfo> props = Mapped(entity.GetType(), columns);
             List<object> args = new List<object>();
-            List<Dictionary<string, object>> rows = Query("SELECT * FROM " + Sql.Ident(table) + KeyWhere(entity, columns, args), args.ToArray());
+            List<Dictionary<string, object>> rows = Query("SELECT * FROM " + Sql.Ident(table) + KeyWhere(entity, props, columns, args), args.ToArray());
             entity.Verified = false;
-            if (rows.Count > 0) Fill(entity, Mapped(entity.GetType(), columns), rows[0]);
+            if (rows.Count > 0) Fill(entity, props, rows[0]);
             return entity;
         }
 
@@ -242,7 +243,7 @@ namespace Dot.StreamObject
                     args.Add(p.GetValue(entity));
                     return Sql.Ident(p.Name) + " = @" + (args.Count - 1);
                 }));
-                Execute("UPDATE " + Sql.Ident(table) + " SET " + sets + KeyWhere(entity, columns, args), args.ToArray());
+                Execute("UPDATE " + Sql.Ident(table) + " SET " + sets + KeyWhere(entity, props, columns, args), args.ToArray());
             }
             else
             {
@@ -256,8 +257,9 @@ namespace Dot.StreamObject
         public void DeleteEntity(EntityObject entity)
         {
             string table = TableOf(entity.GetType());
+            Dictionary<string, bool> columns = Columns(table);
             List<object> args = new List<object>();
-            Execute("DELETE FROM " + Sql.Ident(table) + KeyWhere(entity, Columns(table), args), args.ToArray());
+            Execute("DELETE FROM " + Sql.Ident(table) + KeyWhere(entity, Mapped(entity.GetType(), columns), columns, args), args.ToArray());
             entity.Verified = false;
         }
     }
