@@ -382,21 +382,23 @@ namespace Ixlelin.UserPanel
             }
             catch (Exception err)
             {
+                _UID02204BV.Exceptions.Add(new LogisticException(ZFILE_NAME, err.Message));
+
                 ZZTrace.Error(ZFILE_NAME, err);
                 try
                 {
                     this.Trans.RollBack();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    ZZTrace.Error(ZFILE_NAME, ex);
                 }
             }
             finally
             {
-                // Runs on success and on failure. If the constructor threw, Trans may still hold
-                // an earlier value or none.
-                this.Trans.Close();
+                // Runs on success and on failure. If the constructor threw, there is no context
+                // to close.
+                if (this.Trans != null) this.Trans.Close();
 
                 ZZTrace.Debug(ZFILE_NAME, "Finally");
             }

@@ -156,13 +156,18 @@ namespace UID02204B.Tests
         }
 
         [Fact]
-        public void Save_with_a_missing_field_or_on_a_closed_voucher_shows_why_and_saves_nothing()
+        public void Save_with_a_missing_field_a_refused_write_or_on_a_closed_voucher_shows_why_and_saves_nothing()
         {
             using (TestDb db = new TestDb())
             {
                 string missing = db.Page(NewLine("", "20"));
                 Assert.Equal(new[] { "DataMiss [ACC_CODE]" }, TestDb.Messages(missing));
                 Assert.Equal("ADDNEW", TestDb.Field(missing, "ZZVIEW_STATUS_CODE"));
+
+                db.Exec("CREATE TRIGGER REFUSE BEFORE INSERT ON VORDTLM BEGIN SELECT RAISE(ABORT, 'write refused'); END");
+                string refused = db.Page(NewLine("1110", "20"));
+                Assert.Contains("write refused", TestDb.Messages(refused).Single());
+                Assert.Equal("ADDNEW", TestDb.Field(refused, "ZZVIEW_STATUS_CODE"));
 
                 db.Exec("UPDATE VORHDTM SET ODTP_STATUS = 'CLOSED'");
                 Assert.Equal(new[] { "StatusClosed [ODTP_STATUS] CLOSED" }, TestDb.Messages(db.Page(NewLine("1110", "20"))));
