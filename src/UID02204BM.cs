@@ -476,8 +476,7 @@ namespace Ixlelin.UserPanel
 			objWxf.XDeclareStart();
 			foreach (AttributeMapping mapping in objQuery.AttributeMappings)
 			{
-				AttributeMapping xmapping = (AttributeMapping)mapping;
-				objWxf.XDeclare(xmapping); 
+				objWxf.XDeclare(mapping); 
 			}
 			objWxf.XDeclareFinal();
 
@@ -494,18 +493,17 @@ namespace Ixlelin.UserPanel
 				int index=0;
 				foreach (AttributeMapping mapping in objQuery.AttributeMappings)
 				{
-					AttributeMapping xmapping = (AttributeMapping)mapping;
 					objValue = objRows[index];
-					objWxf[xmapping.Name] = objValue;
+					objWxf[mapping.Name] = objValue;
 					
-					objZZCOLUMN.getDefault(xmapping.TableName, xmapping.ColumnName );
+					objZZCOLUMN.getDefault(mapping.TableName, mapping.ColumnName );
 					if (objZZCOLUMN.PK_COLUMN_BIT) 
 					{ 
 						if (PK_DATA != "")
 						{
 							PK_DATA = PK_DATA + "|";
 						}
-						PK_DATA = PK_DATA + Ixlelin.Framework.Util.ZZGeneral.Base64Encoder(  xmapping.ColumnName + "=" + objValue );
+						PK_DATA = PK_DATA + Ixlelin.Framework.Util.ZZGeneral.Base64Encoder(  mapping.ColumnName + "=" + objValue );
 					}
 					index++;
 				}
