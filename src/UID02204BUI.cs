@@ -41,7 +41,6 @@ namespace Ixlelin.UserPanel
             /*---- ZZZZZV Variable */
             _UID02204BV.OnInit(objHttpContext);
             DbName = _UID02204BV.DbName;
-            DbName = _UID02204BV.DbName;
             ZZEventArgs = _UID02204BV.ZZEventArgs;
             ZZVIEW_STATUS_CODE = _UID02204BV.ZZVIEW_STATUS_CODE;
             // The module needs the logon id before any handler calls it, so it is copied here
@@ -221,7 +220,7 @@ namespace Ixlelin.UserPanel
                 _UID02204BV.ZZVIEW_STATUS_CODE = _UID02204BV.ZZEventStatus;
                 _UID02204BV.ZZVIEW_STAGEU_CODE = _UID02204BV.ZZEventStage;
 
-            };
+            }
 
             _UID02204BV.Exceptions = _UID02204BEReturned.Exceptions;
         }
