@@ -1132,7 +1132,7 @@ namespace Ixlelin.UserPanel
 			oXForm.AddObject(objDATA_VFS_UXDIR_CODE);
 
 			objVORDTLM_XUID_CODE.NEW_LINE = true;
-			objVORDTLM_XUID_CODE.Name = "Txt_" + "VORDTLM" + "_XUID_CODE";
+			objVORDTLM_XUID_CODE.Name = "Txt_VORDTLM_XUID_CODE";
 			objVORDTLM_XUID_CODE.Caption = _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
 			// The screen id caption always shows this screen's code, but it is added through
 			// AuthObject outside the permission block.
